@@ -38,6 +38,7 @@ public partial class ReporteAsignaciones_Form : System.Web.UI.Page
         if (!IsPostBack)
         {
             btn_Nuevo.Enabled = false;
+            hdnId.Value = this.Page.Request.QueryString["IdTemp"];
 
             btn_Delete.Enabled = true;
             btn_cancelar.Enabled = true;

@@ -52,10 +52,10 @@ public partial class ReportePrestamos_Form : System.Web.UI.Page
     }
     void gvw_Datos_RowDataBound(object sender, GridViewRowEventArgs e)
     { 
-        // Clicking cell 9 opens the assignments popup, with cell 1's text as IdPrestamo; both
-        // column positions are fixed by the markup.
+        // Clicking cell 9 opens the assignments popup, with cell 1's text as IdPrestamo and cell 10's
+        // as IdTemp; the column positions are fixed by the markup.
         if(e.Row.RowType == DataControlRowType.DataRow)
-            e.Row.Cells[9].Attributes.Add("onclick","javascript:window.open('ReporteAsignaciones.aspx?IdPrestamo=" + e.Row.Cells[1].Text + "','popUp2','width=300,height=400,resizable=yes,toolbar=no');");    
+            e.Row.Cells[9].Attributes.Add("onclick","javascript:window.open('ReporteAsignaciones.aspx?IdPrestamo=" + e.Row.Cells[1].Text + "&IdTemp=" + e.Row.Cells[10].Text + "','popUp2','width=300,height=400,resizable=yes,toolbar=no');");    
     }
 
     public void gvw_Datos_SelectedIndexChanged(object sender, EventArgs e)
@@ -110,7 +110,7 @@ public partial class ReportePrestamos_Form : System.Web.UI.Page
         listaAreas = listaAreas.FindAll(delegate(Caltavan.Comun.BE.Areas objArea){ return objArea.IdGerencia.Equals(Convert.ToInt32(ddlGerencia.SelectedValue.Equals(string.Empty) ? "0" : ddlGerencia.SelectedValue));});
         this.ddlArea.DataSource = listaAreas;
         this.ddlArea.DataTextField = "Descripcion";
-        this.ddlArea.DataValueField = "IdGerencia";
+        this.ddlArea.DataValueField = "IdArea";
         this.ddlArea.DataBind();
 
         Util.AgregarSeleccione(ddlArea, "<Todos>", "0");
