@@ -120,6 +120,8 @@ public partial class ReporteDocumentos_Form : System.Web.UI.Page
         DocumentosArchivoFiltro filtro = new DocumentosArchivoFiltro();
         filtro.Anho = txtAnho.Text;
         filtro.CodigoDocumento = txtNroDocumento.Text;
+        if (!Util.FechasValidas(this, txtFechaInicio, txtFechaFin))
+            return;
         filtro.FechaFin = txtFechaFin.Text.Equals(string.Empty) ? DateTime.MaxValue : Convert.ToDateTime(txtFechaFin.Text);
         filtro.FechaInicio = txtFechaInicio.Text.Equals(string.Empty) ? DateTime.MinValue : Convert.ToDateTime(txtFechaInicio.Text);
         filtro.IdArchivo = Convert.ToInt32(ddlArchivo.SelectedValue);
@@ -155,6 +157,8 @@ public partial class ReporteDocumentos_Form : System.Web.UI.Page
         DocumentosArchivoFiltro filtro = new DocumentosArchivoFiltro();
         filtro.Anho = txtAnho.Text;
         filtro.CodigoDocumento = txtNroDocumento.Text;
+        if (!Util.FechasValidas(this, txtFechaInicio, txtFechaFin))
+            return;
         filtro.FechaFin = txtFechaFin.Text.Equals(string.Empty) ? DateTime.MaxValue : Convert.ToDateTime(txtFechaFin.Text);
         filtro.FechaInicio = txtFechaInicio.Text.Equals(string.Empty) ? DateTime.MinValue : Convert.ToDateTime(txtFechaInicio.Text);
         filtro.IdArchivo = Convert.ToInt32(ddlArchivo.SelectedValue);

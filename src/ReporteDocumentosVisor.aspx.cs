@@ -14,9 +14,9 @@ public partial class Reportes_RerporteDocumentosVisor : System.Web.UI.Page
     {
         if (!IsPostBack)
         {
-            // The table is read from the session entry "adt"; the data source name must match the
-            // report's dataset.
-            DataTable dt = (DataTable)Session["adt"];
+            // The table is read from the session entry "adt" (empty when there is none); the data
+            // source name must match the report's dataset.
+            DataTable dt = (DataTable)Session["adt"] ?? new DataTable();
              ReportDataSource ds = new ReportDataSource("dsConsultaDoc_SGCPDp_ConsultaDocumentos", dt);
              ReportViewer1.LocalReport.DataSources.Clear();
              ReportViewer1.LocalReport.DataSources.Add(ds);

@@ -132,8 +132,10 @@ public partial class ReportePrestamos_Form : System.Web.UI.Page
         objPrestamoFiltro = new PrestamoFiltro();
         objPrestamoFiltro.IdGerencia = Convert.ToInt32(ddlGerencia.SelectedValue);
         objPrestamoFiltro.IdArea = Convert.ToInt32(ddlArea.SelectedValue);
-        // An empty date box leaves that side of the range open; text that is not a date throws
-        // FormatException.
+        // An empty date box leaves that side of the range open; text that is not a date shows a
+        // message and nothing is loaded.
+        if (!Util.FechasValidas(this, txtFechaInicio, txtFechaFin))
+            return;
         objPrestamoFiltro.FechaFin = txtFechaFin.Text.Equals(string.Empty) ? DateTime.MaxValue :Convert.ToDateTime(txtFechaFin.Text);
         objPrestamoFiltro.FechaInicio = txtFechaInicio.Text.Equals(string.Empty) ? DateTime.MinValue : Convert.ToDateTime(txtFechaInicio.Text);
         objPrestamoFiltro.IdUsuario = Convert.ToInt32(ddlUsuario.SelectedValue);
@@ -208,6 +210,8 @@ public partial class ReportePrestamos_Form : System.Web.UI.Page
         objPrestamoFiltro = new PrestamoFiltro();
         objPrestamoFiltro.IdGerencia = Convert.ToInt32(ddlGerencia.SelectedValue);
         objPrestamoFiltro.IdArea = Convert.ToInt32(ddlArea.SelectedValue);
+        if (!Util.FechasValidas(this, txtFechaInicio, txtFechaFin))
+            return;
         objPrestamoFiltro.FechaFin = txtFechaFin.Text.Equals(string.Empty) ? DateTime.MaxValue : Convert.ToDateTime(txtFechaFin.Text);
         objPrestamoFiltro.FechaInicio = txtFechaInicio.Text.Equals(string.Empty) ? DateTime.MinValue : Convert.ToDateTime(txtFechaInicio.Text);
         objPrestamoFiltro.IdUsuario = Convert.ToInt32(ddlUsuario.SelectedValue);

@@ -12,7 +12,7 @@ public partial class Reportes_ReportePrestamosVisor : System.Web.UI.Page
         if (!IsPostBack)
         {
         
-            System.Data.DataTable dvSource = (DataTable)Session["adt2"];
+            System.Data.DataTable dvSource = (DataTable)Session["adt2"] ?? new DataTable();
 
 
             Microsoft.Reporting.WebForms.ReportDataSource rds = new Microsoft.Reporting.WebForms.ReportDataSource("dsConsultaPrest_SGCPDp_ConsultarPrestamos", dvSource);

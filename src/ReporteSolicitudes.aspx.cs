@@ -111,8 +111,10 @@ public partial class ReporteSolicitudes_Form : System.Web.UI.Page
         SolicitudFiltro objPrestamoFiltro = new SolicitudFiltro();
         objPrestamoFiltro.IdArchivo = Convert.ToInt32(ddlArchivo.SelectedValue);
         // An empty box leaves that side of the range open (end becomes DateTime.MaxValue, start
-        // becomes DateTime.MinValue). Text that is not a date makes Convert.ToDateTime throw
-        // FormatException.
+        // becomes DateTime.MinValue). Text that is not a date shows a message and nothing is
+        // loaded.
+        if (!Util.FechasValidas(this, txtFechaInicio, txtFechaFin))
+            return;
         objPrestamoFiltro.FechaFin = txtFechaFin.Text.Equals(string.Empty) ? DateTime.MaxValue : Convert.ToDateTime(txtFechaFin.Text);
         objPrestamoFiltro.FechaInicio = txtFechaInicio.Text.Equals(string.Empty) ? DateTime.MinValue : Convert.ToDateTime(txtFechaInicio.Text);
         objPrestamoFiltro.IdEstado = Convert.ToInt32(ddlEstado.SelectedValue);
@@ -180,6 +182,8 @@ public partial class ReporteSolicitudes_Form : System.Web.UI.Page
     {
         SolicitudFiltro objPrestamoFiltro = new SolicitudFiltro();
         objPrestamoFiltro.IdArchivo = Convert.ToInt32(ddlArchivo.SelectedValue);
+        if (!Util.FechasValidas(this, txtFechaInicio, txtFechaFin))
+            return;
         objPrestamoFiltro.FechaFin = txtFechaFin.Text.Equals(string.Empty) ? DateTime.MaxValue : Convert.ToDateTime(txtFechaFin.Text);
         objPrestamoFiltro.FechaInicio = txtFechaInicio.Text.Equals(string.Empty) ? DateTime.MinValue : Convert.ToDateTime(txtFechaInicio.Text);
         objPrestamoFiltro.IdEstado = Convert.ToInt32(ddlEstado.SelectedValue);

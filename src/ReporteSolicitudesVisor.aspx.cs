@@ -17,9 +17,10 @@ public partial class Reportes_ReporteSolicitudesVisor : System.Web.UI.Page
 
         if (!IsPostBack)
         {
-            // The table comes from the session entry written by the requests page's export; the
-            // data source name must match the dataset name in the report definition.
-            DataTable dt = (DataTable)Session["adt1"];
+            // The table comes from the session entry written by the requests page's export (empty
+            // when there is none); the data source name must match the dataset name in the report
+            // definition.
+            DataTable dt = (DataTable)Session["adt1"] ?? new DataTable();
             ReportDataSource ds = new ReportDataSource("dsConsultaSol_SGCPDp_ConsultaSolicitudes", dt);
             ReportViewer1.LocalReport.DataSources.Clear();
             ReportViewer1.LocalReport.DataSources.Add(ds);

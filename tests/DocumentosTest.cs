@@ -36,6 +36,7 @@ public class DocumentosTest
         pagina.Enviar("__EVENTTARGET=ddlGerencia", "ddlGerencia=0").Enviar("txtAnho=", "ddlEstado=0", "txtDescripcion=", "ddlArchivo=1", "ddlTipoDocumento=3", "ddlTipoProceso=2", "txtNroDocumento=02", "txtFechaFin=2025-01-01", "btnBuscar=Buscar");
         Assert.Equal(1, pagina.Filas);
         Assert.Contains("DOC-020", pagina.Html);
+        Assert.Contains("alert('La fecha no es v", pagina.Enviar("txtFechaFin=abc", "btnBuscar=Buscar").Html);
     }
 
     [Fact]
@@ -60,6 +61,7 @@ public class DocumentosTest
     [Fact]
     public void ExportarMuestraLasMismasFilasEnElVisor()
     {
+        Assert.StartsWith("Sorry, no products under this category!", new Navegador("ReporteDocumentosVisor.aspx?usuario=jperez").Html);
         var pagina = new Navegador("ReporteDocumentos.aspx?usuario=jperez").Enviar("txtNroDocumento=DOC-01", "btnExportar=Exportar");
         Assert.Contains("abrirVisor('ReporteDocumentosVisor.aspx');", pagina.Html);
         var visor = pagina.Abrir("ReporteDocumentosVisor.aspx");
@@ -68,5 +70,7 @@ public class DocumentosTest
         Assert.DoesNotContain("Sorry", visor.Html);
         pagina.Abrir("ReporteDocumentos.aspx").Enviar("txtNroDocumento=XYZ", "btnExportar=Exportar");
         Assert.StartsWith("Sorry, no products under this category!", pagina.Abrir("ReporteDocumentosVisor.aspx").Html);
+        pagina.Abrir("ReporteDocumentos.aspx");
+        Assert.Contains("alert('La fecha no es v", pagina.Enviar("txtFechaInicio=abc", "btnExportar=Exportar").Html);
     }
 }

@@ -28,6 +28,7 @@ public class PrestamosTest
         pagina.Enviar("ddlArea=0", "txtFechaInicio=", "txtFechaFin=", "ddlUsuario=2", "ddlEstado=2", "txtNroDocumento=02", "txtDocumento=INFORME", "btnBuscar=Buscar");
         Assert.Equal(1, pagina.Filas);
         Assert.Contains(">DOC-023<", pagina.Html);
+        Assert.Contains("alert('La fecha no es v", pagina.Enviar("txtFechaInicio=abc", "btnBuscar=Buscar").Html);
     }
 
     [Fact]
@@ -62,6 +63,7 @@ public class PrestamosTest
     [Fact]
     public void ExportarAbreElVisorYBajaALasAsignaciones()
     {
+        Assert.StartsWith("Sorry, no products under this category!", new Navegador("ReportePrestamosVisor.aspx?usuario=jperez").Html);
         var pagina = new Navegador("ReportePrestamos.aspx?usuario=jperez").Enviar("txtNroDocumento=DOC-00", "btnExportar=Exportar");
         Assert.Contains("abrirVisor('ReportePrestamosVisor.aspx');", pagina.Html);
         var visor = pagina.Abrir("ReportePrestamosVisor.aspx");
@@ -71,5 +73,7 @@ public class PrestamosTest
         Assert.Contains("<h3>dsConsultaPrest_SGCPDp_ConsultarAsignaciones</h3>", visor.Html);
         Assert.Contains("anexo11.pdf", visor.Html);
         Assert.DoesNotContain("DOC-00", visor.Html);
+        pagina.Abrir("ReportePrestamos.aspx");
+        Assert.Contains("alert('La fecha no es v", pagina.Enviar("txtFechaFin=abc", "btnExportar=Exportar").Html);
     }
 }

@@ -14,6 +14,7 @@ public class SolicitudesTest
         Assert.Equal(2, pagina.Filas);
         Assert.Contains(">DOC-016<", pagina.Html);
         Assert.Contains(">DOC-014<", pagina.Html);
+        Assert.Contains("alert('La fecha no es v", pagina.Enviar("txtFechaInicio=abc", "btnBuscar=Buscar").Html);
     }
 
     [Fact]
@@ -22,6 +23,8 @@ public class SolicitudesTest
         var pagina = new Navegador("ReporteSolicitudes.aspx?usuario=jperez");
         Assert.EndsWith("RegistrarDocumentos.aspx?Id=29&IdTemp=000ecb96-f86a-92c0-aadd-3724b2076067", pagina.Evento("gvw_Datos", "Select$1").Destino);
         Assert.EndsWith("RegistrarDocumentos.aspx", pagina.Abrir("ReporteSolicitudes.aspx").Enviar("btnNuevo=Nuevo").Destino);
+        Assert.StartsWith("Sorry, no products under this category!", pagina.Abrir("ReporteSolicitudesVisor.aspx").Html);
+        Assert.Contains("alert('La fecha no es v", pagina.Abrir("ReporteSolicitudes.aspx").Enviar("txtFechaFin=abc", "btnExportar=Exportar").Html);
         pagina.Abrir("ReporteSolicitudes.aspx").Enviar("ddlEstado=1", "btnExportar=Exportar");
         Assert.Contains("abrirVisor('ReporteSolicitudesVisor.aspx');", pagina.Html);
         var visor = pagina.Abrir("ReporteSolicitudesVisor.aspx");

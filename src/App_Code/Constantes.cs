@@ -15,4 +15,6 @@ public static class Constantes
     public static string TraerMensajeInsercion() { return "El registro se guardó correctamente."; }
 
     public static string TraerMensajeEliminacion() { return "El registro se eliminó correctamente."; }
+
+    public static string TraerMensajeFechaInvalida() { return "La fecha no es válida."; }
 }

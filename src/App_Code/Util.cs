@@ -1,5 +1,6 @@
 using System;
 using System.Web;
+using System.Web.UI;
 using System.Web.UI.WebControls;
 using Caltavan.Comun.BE;
 using Caltavan.Comun.BL;
@@ -21,6 +22,19 @@ public static class Util
     {
         string login = HttpContext.Current.User == null ? null : HttpContext.Current.User.Identity.Name;
         return new UsuariosBL().ListarUsuarios().Find(objUsuario => objUsuario.Login == login);
+    }
+
+    /// <summary>Muestra un mensaje y devuelve false si alguna caja llena no tiene una fecha.</summary>
+    public static bool FechasValidas(Page pagina, params TextBox[] cajas)
+    {
+        DateTime fecha;
+        foreach (TextBox caja in cajas)
+            if (!caja.Text.Equals(string.Empty) && !DateTime.TryParse(caja.Text, out fecha))
+            {
+                Mensaje.MessageBox(Constantes.TraerMensajeFechaInvalida(), pagina);
+                return false;
+            }
+        return true;
     }
 
     public static void AgregarSeleccione(ListControl lista, string texto, string valor)
