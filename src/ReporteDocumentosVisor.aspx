@@ -1,4 +1,4 @@
-<%@ Page Language="C#" CodeFile="ReporteDocumentosVisor.aspx.cs" Inherits="Reportes_RerporteDocumentosVisor" %>
+<%@ Page Language="C#" CodeFile="ReporteDocumentosVisor.aspx.cs" Inherits="Reportes_ReporteDocumentosVisor" %>
 <!DOCTYPE html>
 <html>
 <body>

@@ -8,7 +8,7 @@ using Caltavan.SGCPD.DA;
 using Caltavan.SGCPD.BL.ReporteDataSetTableAdapters;
 using Anthem;
 
-public partial class Reportes_RerporteDocumentosVisor : System.Web.UI.Page
+public partial class Reportes_ReporteDocumentosVisor : System.Web.UI.Page
 {
     protected void Page_Load(object sender, EventArgs e)
     {
