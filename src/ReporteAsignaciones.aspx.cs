@@ -57,7 +57,7 @@ public partial class ReporteAsignaciones_Form : System.Web.UI.Page
     }
     private void CargarData()
     {
-        Int32 id = Convert.ToInt32(this.Page.Request.QueryString["IdPrestamo"].ToString());
+        Int32 id = Convert.ToInt32(this.Page.Request.QueryString["IdPrestamo"]);
         gvw_Datos.DataSource = new AsignacionBL().ConsultarAsignaciones(id);
         gvw_Datos.DataBind();
     }
@@ -115,12 +115,12 @@ public partial class ReporteAsignaciones_Form : System.Web.UI.Page
     protected void btn_Aceptar_Click(object sender, EventArgs e)
     {
 
-        string ext = Guid.NewGuid().ToString().Replace("-", string.Empty) + Path.GetExtension(file2.PostedFile.FileName);
+        string nombreInterno = Guid.NewGuid().ToString().Replace("-", string.Empty) + Path.GetExtension(file2.PostedFile.FileName);
         DocumentoAdjunto_Temp _objDocumentoAdjunto_Temp = new DocumentoAdjunto_Temp();
         _objDocumentoAdjunto_Temp.IdDocumento_Temp = new Guid(hdnId.Value);
         _objDocumentoAdjunto_Temp.NombreArchivo = Path.GetFileName(file2.PostedFile.FileName);
-        _objDocumentoAdjunto_Temp.NombreInterno = ext;
-        _objDocumentoAdjunto_Temp.Ruta = Constantes.Ruta() + ext;
+        _objDocumentoAdjunto_Temp.NombreInterno = nombreInterno;
+        _objDocumentoAdjunto_Temp.Ruta = Constantes.Ruta() + nombreInterno;
 
         bool bandera = false;
         try

@@ -68,7 +68,7 @@ public partial class ReporteDocumentos_Form : System.Web.UI.Page
         List<TipoProceso> lst = new TipoProcesoBL().ListarTipoProceso();
         ddlTipoProceso.DataSource = lst;
         ddlTipoProceso.DataTextField = "Descripcion";
-        ddlTipoProceso.DataValueField = "IdTIpoProceso";
+        ddlTipoProceso.DataValueField = "IdTipoProceso";
         ddlTipoProceso.DataBind();
         Util.AgregarSeleccione(ddlTipoProceso, "<Todos>", "0");
 

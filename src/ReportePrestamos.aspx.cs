@@ -60,10 +60,10 @@ public partial class ReportePrestamos_Form : System.Web.UI.Page
 
     public void gvw_Datos_SelectedIndexChanged(object sender, EventArgs e)
     {
-        string sIdObjeto = gvw_Datos.SelectedValue.ToString();
+        string idDocumento = gvw_Datos.SelectedValue.ToString();
         // Cell 10 of the selected row is passed as IdTemp and depends on the column order.
-        string sIdObjetoTemp = gvw_Datos.SelectedRow.Cells[10].Text;
-        Response.Redirect("RegistrarDocumentos.aspx?Id=" + sIdObjeto + "&IdTemp=" + sIdObjetoTemp);
+        string idDocumentoTemp = gvw_Datos.SelectedRow.Cells[10].Text;
+        Response.Redirect("RegistrarDocumentos.aspx?Id=" + idDocumento + "&IdTemp=" + idDocumentoTemp);
 
     }
     #endregion
@@ -128,8 +128,7 @@ public partial class ReportePrestamos_Form : System.Web.UI.Page
     }    
     private void CargarData()
     {
-        PrestamoFiltro objPrestamoFiltro ;
-        objPrestamoFiltro = new PrestamoFiltro();
+        PrestamoFiltro objPrestamoFiltro = new PrestamoFiltro();
         objPrestamoFiltro.IdGerencia = Convert.ToInt32(ddlGerencia.SelectedValue);
         objPrestamoFiltro.IdArea = Convert.ToInt32(ddlArea.SelectedValue);
         // An empty date box leaves that side of the range open; text that is not a date shows a
@@ -206,8 +205,7 @@ public partial class ReportePrestamos_Form : System.Web.UI.Page
     /// </summary>
     protected void btnExportar_Click2(object sender, EventArgs e)
     {
-        PrestamoFiltro objPrestamoFiltro;
-        objPrestamoFiltro = new PrestamoFiltro();
+        PrestamoFiltro objPrestamoFiltro = new PrestamoFiltro();
         objPrestamoFiltro.IdGerencia = Convert.ToInt32(ddlGerencia.SelectedValue);
         objPrestamoFiltro.IdArea = Convert.ToInt32(ddlArea.SelectedValue);
         if (!Util.FechasValidas(this, txtFechaInicio, txtFechaFin))

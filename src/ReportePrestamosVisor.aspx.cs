@@ -12,17 +12,17 @@ public partial class Reportes_ReportePrestamosVisor : System.Web.UI.Page
         if (!IsPostBack)
         {
         
-            System.Data.DataTable dvSource = (DataTable)Session["adt2"] ?? new DataTable();
+            System.Data.DataTable dtSource = (DataTable)Session["adt2"] ?? new DataTable();
 
 
-            Microsoft.Reporting.WebForms.ReportDataSource rds = new Microsoft.Reporting.WebForms.ReportDataSource("dsConsultaPrest_SGCPDp_ConsultarPrestamos", dvSource);
+            Microsoft.Reporting.WebForms.ReportDataSource rds = new Microsoft.Reporting.WebForms.ReportDataSource("dsConsultaPrest_SGCPDp_ConsultarPrestamos", dtSource);
 
 
 
             ReportViewer1.LocalReport.DataSources.Clear();
             ReportViewer1.LocalReport.DataSources.Add(rds);
 
-            if (dvSource.Rows.Count == 0)
+            if (dtSource.Rows.Count == 0)
             {
 
                 Response.Write("Sorry, no products under this category!");
@@ -40,11 +40,11 @@ public partial class Reportes_ReportePrestamosVisor : System.Web.UI.Page
 
         foreach (Microsoft.Reporting.WebForms.ReportParameterInfo parameter in parameters)
         {
-            id = Convert.ToInt32(parameter.Values[0].ToString());
+            id = Convert.ToInt32(parameter.Values[0]);
         }
         Microsoft.Reporting.WebForms.LocalReport localReport = (Microsoft.Reporting.WebForms.LocalReport)e.Report;
        System.Data.DataTable dtable = new Caltavan.SGCPD.BL.AsignacionBL().ConsultarAsignaciones(id);
-        Microsoft.Reporting.WebForms.ReportDataSource rds = new Microsoft.Reporting.WebForms.ReportDataSource("dsConsultaPrest_SGCPDp_ConsultarAsignaciones", (DataTable)dtable);
+        Microsoft.Reporting.WebForms.ReportDataSource rds = new Microsoft.Reporting.WebForms.ReportDataSource("dsConsultaPrest_SGCPDp_ConsultarAsignaciones", dtable);
         localReport.DataSources.Clear();
         localReport.DataSources.Add(rds);
         localReport.Refresh();

@@ -40,11 +40,11 @@ public partial class ReporteSolicitudes_Form : System.Web.UI.Page
     }
     public void gvw_Datos_SelectedIndexChanged(object sender, EventArgs e)
     {
-        string sIdObjeto = gvw_Datos.SelectedValue.ToString();
+        string idDocumento = gvw_Datos.SelectedValue.ToString();
         // Cell 10 of the selected row is passed as IdTemp, so this depends on the column order in
         // the markup.
-        string sIdObjetoTemp = gvw_Datos.SelectedRow.Cells[10].Text;
-        Response.Redirect("RegistrarDocumentos.aspx?Id=" + sIdObjeto + "&IdTemp=" + sIdObjetoTemp);
+        string idDocumentoTemp = gvw_Datos.SelectedRow.Cells[10].Text;
+        Response.Redirect("RegistrarDocumentos.aspx?Id=" + idDocumento + "&IdTemp=" + idDocumentoTemp);
     }
     public void gvw_Datos_PageIndexChanging(Object sender, GridViewPageEventArgs e)
     {
@@ -108,20 +108,20 @@ public partial class ReporteSolicitudes_Form : System.Web.UI.Page
     }    
     private void CargarData()
     {
-        SolicitudFiltro objPrestamoFiltro = new SolicitudFiltro();
-        objPrestamoFiltro.IdArchivo = Convert.ToInt32(ddlArchivo.SelectedValue);
+        SolicitudFiltro objSolicitudFiltro = new SolicitudFiltro();
+        objSolicitudFiltro.IdArchivo = Convert.ToInt32(ddlArchivo.SelectedValue);
         // An empty box leaves that side of the range open (end becomes DateTime.MaxValue, start
         // becomes DateTime.MinValue). Text that is not a date shows a message and nothing is
         // loaded.
         if (!Util.FechasValidas(this, txtFechaInicio, txtFechaFin))
             return;
-        objPrestamoFiltro.FechaFin = txtFechaFin.Text.Equals(string.Empty) ? DateTime.MaxValue : Convert.ToDateTime(txtFechaFin.Text);
-        objPrestamoFiltro.FechaInicio = txtFechaInicio.Text.Equals(string.Empty) ? DateTime.MinValue : Convert.ToDateTime(txtFechaInicio.Text);
-        objPrestamoFiltro.IdEstado = Convert.ToInt32(ddlEstado.SelectedValue);
-        objPrestamoFiltro.IdUsuario = Convert.ToInt32(ddlUsuario.SelectedValue);
+        objSolicitudFiltro.FechaFin = txtFechaFin.Text.Equals(string.Empty) ? DateTime.MaxValue : Convert.ToDateTime(txtFechaFin.Text);
+        objSolicitudFiltro.FechaInicio = txtFechaInicio.Text.Equals(string.Empty) ? DateTime.MinValue : Convert.ToDateTime(txtFechaInicio.Text);
+        objSolicitudFiltro.IdEstado = Convert.ToInt32(ddlEstado.SelectedValue);
+        objSolicitudFiltro.IdUsuario = Convert.ToInt32(ddlUsuario.SelectedValue);
 
         SolicitudBL objSolicitudBL = new SolicitudBL();
-        gvw_Datos.DataSource = objSolicitudBL.ConsultaSolicitudes(objPrestamoFiltro);
+        gvw_Datos.DataSource = objSolicitudBL.ConsultaSolicitudes(objSolicitudFiltro);
         gvw_Datos.DataBind();
     }
     protected void ddlGerencia_SelectedIndexChanged(object sender, EventArgs e)
@@ -180,19 +180,19 @@ public partial class ReporteSolicitudes_Form : System.Web.UI.Page
     /// </summary>
     protected void btnExportar_Click2(object sender, EventArgs e)
     {
-        SolicitudFiltro objPrestamoFiltro = new SolicitudFiltro();
-        objPrestamoFiltro.IdArchivo = Convert.ToInt32(ddlArchivo.SelectedValue);
+        SolicitudFiltro objSolicitudFiltro = new SolicitudFiltro();
+        objSolicitudFiltro.IdArchivo = Convert.ToInt32(ddlArchivo.SelectedValue);
         if (!Util.FechasValidas(this, txtFechaInicio, txtFechaFin))
             return;
-        objPrestamoFiltro.FechaFin = txtFechaFin.Text.Equals(string.Empty) ? DateTime.MaxValue : Convert.ToDateTime(txtFechaFin.Text);
-        objPrestamoFiltro.FechaInicio = txtFechaInicio.Text.Equals(string.Empty) ? DateTime.MinValue : Convert.ToDateTime(txtFechaInicio.Text);
-        objPrestamoFiltro.IdEstado = Convert.ToInt32(ddlEstado.SelectedValue);
-        objPrestamoFiltro.IdUsuario = Convert.ToInt32(ddlUsuario.SelectedValue);
+        objSolicitudFiltro.FechaFin = txtFechaFin.Text.Equals(string.Empty) ? DateTime.MaxValue : Convert.ToDateTime(txtFechaFin.Text);
+        objSolicitudFiltro.FechaInicio = txtFechaInicio.Text.Equals(string.Empty) ? DateTime.MinValue : Convert.ToDateTime(txtFechaInicio.Text);
+        objSolicitudFiltro.IdEstado = Convert.ToInt32(ddlEstado.SelectedValue);
+        objSolicitudFiltro.IdUsuario = Convert.ToInt32(ddlUsuario.SelectedValue);
 
 
         SolicitudBL objSolicitudBL = new SolicitudBL();
         // "adt1" is the key ReporteSolicitudesVisor reads, so the two must change together.
-        Session["adt1"] = objSolicitudBL.ConsultaSolicitudes(objPrestamoFiltro);                
+        Session["adt1"] = objSolicitudBL.ConsultaSolicitudes(objSolicitudFiltro);                
 
         // The script runs on the client after the callback and opens the viewer page in its own
         // window.
